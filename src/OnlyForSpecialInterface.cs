@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class OnlyForSpecialInterface : MonoBehaviour 
+{
+	public Manager.InputInterfaces input;
+
+	void Start () 
+	{
+		// NONE keeps the object for every input interface; any other value must match the current
+		// one.
+		if(input != Manager.InputInterfaces.NONE && input != Manager.InputInterface)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+}
