@@ -85,7 +85,7 @@ public class InputController : Singleton<InputController>
             {
                 if (!hasSpace)
                 {
-                    Manager.instance.GameState = Manager.GameStates.MAIN_MENU;
+                    Manager.Instance.GameState = Manager.GameStates.MAIN_MENU;
                 }
                 else
                 {

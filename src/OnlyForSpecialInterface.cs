@@ -8,7 +8,7 @@ public class OnlyForSpecialInterface : MonoBehaviour
 	{
 		// NONE keeps the object for every input interface; any other value must match the current
 		// one.
-		if(input != Manager.InputInterfaces.NONE && input != Manager.InputInterface)
+		if(input != Manager.InputInterfaces.None && input != Manager.InputInterface)
 		{
 			gameObject.SetActive(false);
 		}
