@@ -10,6 +10,7 @@ public class iTween : MonoBehaviour
     public enum EaseType { linear, easeInOutQuad, easeInOutBack }
     public enum LoopType { none, pingPong }
 
+    Hashtable args;
     Vector3[] points;
     float duration;
     float delay;
@@ -42,26 +43,33 @@ public class iTween : MonoBehaviour
         {
             tween = target.AddComponent<iTween>();
         }
-        Vector3 start = target.transform.position;
+        tween.args = args;
+        tween.points = null;
+        tween.delay = Number(args, "delay", 0);
+        tween.ignoreTimeScale = args.Contains("ignoretimescale") && (bool)args["ignoretimescale"];
+        tween.enabled = true;
+    }
+
+    // Starts from where the object is once the delay is over, as iTween does.
+    void Begin()
+    {
+        Vector3 start = transform.position;
         if (args.Contains("path"))
         {
             Vector3[] path = (Vector3[])args["path"];
-            tween.points = new Vector3[path.Length + 1];
-            tween.points[0] = start;
-            path.CopyTo(tween.points, 1);
+            points = new Vector3[path.Length + 1];
+            points[0] = start;
+            path.CopyTo(points, 1);
         }
         else
         {
             Vector3 end = new Vector3(Number(args, "x", start.x), Number(args, "y", start.y), start.z);
-            tween.points = new Vector3[] { start, end };
+            points = new Vector3[] { start, end };
         }
-        tween.duration = args.Contains("speed") ? tween.Length() / Number(args, "speed", 1) : Number(args, "time", 1);
-        tween.delay = Number(args, "delay", 0);
-        tween.elapsed = 0;
-        tween.ease = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
-        tween.loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
-        tween.ignoreTimeScale = args.Contains("ignoretimescale") && (bool)args["ignoretimescale"];
-        tween.enabled = true;
+        duration = args.Contains("speed") ? Length() / Number(args, "speed", 1) : Number(args, "time", 1);
+        elapsed = 0;
+        ease = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
+        loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
     }
 
     float Length()
@@ -110,6 +118,10 @@ public class iTween : MonoBehaviour
         {
             delay -= dt;
             return;
+        }
+        if (points == null)
+        {
+            Begin();
         }
         elapsed += dt;
         float t = duration > 0 ? Math.Min(elapsed / duration, 1) : 1;
