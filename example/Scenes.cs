@@ -118,9 +118,10 @@ public static class Scenes
         Object("Left").transform.position = new Vector3(-10, 0, 0);
         Object("Right").transform.position = new Vector3(15, 0, 0);
         Object("Bottom").transform.position = new Vector3(0, -1, 0);
-        Block("Floor", 2.5f, -0.5f, 25, 1);
-        Hero(0, 1.5f);
-        Block("Razer", 4, 0.5f).tag = "Razer";
+        // The floor's top is at y 0.5, so unit boxes rest on whole Y.
+        Block("Floor", 2.75f, 0, 25.5f, 1);
+        Hero(0, 2);
+        Block("Razer", 4, 1).tag = "Razer";
     }
 
     // The hero, 1 wide and 2 tall, with his sprite child and a death-particles prefab.

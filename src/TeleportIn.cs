@@ -21,9 +21,10 @@ public class TeleportIn : MonoBehaviour
 				// Only objects named Box or Dynomite are teleported.
 				if (i.name == "Box" || i.name == "Dynomite")
 				{
-				teleportIn.objects[0].transform.position = teleportOut.gameObject.transform.position;
-				teleportIn.objects[0] = null;
+				i.transform.position = teleportOut.gameObject.transform.position;
+				teleportIn.objects[teleportIn.objects.IndexOf(i)] = null;
 				audio.Play();
+				break;
 				}
 			}
 		}	

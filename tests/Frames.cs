@@ -55,4 +55,27 @@ public class Frames
     {
         return GameObject.Find(name).GetComponent<T>();
     }
+
+    // The example's level without its hazard, run until the hero stands on the floor at y 1.5.
+    public static Player Level()
+    {
+        Load(1);
+        Object.Destroy(GameObject.Find("Razer"));
+        Run(30);
+        return Player.Instance;
+    }
+
+    public static GameObject Trigger(string name, float x, float y, float width = 1)
+    {
+        GameObject go = Scenes.Block(name, x, y, width);
+        go.GetComponent<BoxCollider>().isTrigger = true;
+        return go;
+    }
+
+    public static T Actor<T>(string name, float x, float y) where T : Box, new()
+    {
+        GameObject go = Scenes.Block(name, x, y);
+        go.AddComponent<AudioSource>();
+        return go.AddComponent<T>();
+    }
 }
