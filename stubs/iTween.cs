@@ -1,5 +1,5 @@
 // A small working replacement of iTween, written from the calls src/ makes: MoveTo to "x"/"y" or
-// along a "path", at a "speed" or over "time" (1 s), after a "delay", eased, ping-ponged, with
+// along a "path", at a "speed" or else over 1 s, after a "delay", eased, ping-ponged, with
 // unscaled time under "ignoretimescale". It runs as a script on the moved object.
 using System;
 using System.Collections;
@@ -66,7 +66,7 @@ public class iTween : MonoBehaviour
             Vector3 end = new Vector3(Number(args, "x", start.x), Number(args, "y", start.y), start.z);
             points = new Vector3[] { start, end };
         }
-        duration = args.Contains("speed") ? Length() / Number(args, "speed", 1) : Number(args, "time", 1);
+        duration = args.Contains("speed") ? Length() / Number(args, "speed", 1) : 1;
         elapsed = 0;
         ease = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
         loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
