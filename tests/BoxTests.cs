@@ -58,7 +58,7 @@ public class BoxTests : Frames
     static Dynomite Dynamite(float x, GameObject bang)
     {
         Dynomite dynamite = Actor<Dynomite>("Dynomite", x, 1);
-        dynamite.tag = "Dynomite";
+        dynamite.gameObject.tag = "Dynomite";
         dynamite.bang = bang;
         return dynamite;
     }
