@@ -6,7 +6,7 @@ public class OnlyForSpecialInterface : MonoBehaviour
 
 	void Start () 
 	{
-		// NONE keeps the object for every input interface; any other value must match the current
+		// None keeps the object for every input interface; any other value must match the current
 		// one.
 		if(input != Manager.InputInterfaces.None && input != Manager.InputInterface)
 		{
