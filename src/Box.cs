@@ -25,8 +25,8 @@ public class Box : GameActor
     void FixedUpdate()
     {
         vel = rigidbody.velocity;
-        // Snaps tiny leftover speed to zero so friction below does not jitter around rest.
-        if (rigidbody.velocity.magnitude < 0.05f)
+        // Snaps speed under one friction step to zero so friction below does not jitter around rest.
+        if (rigidbody.velocity.magnitude < friction)
         {
             rigidbody.velocity = Vector3.zero;
         }

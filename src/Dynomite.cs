@@ -26,7 +26,7 @@ public class Dynomite : Box
                 {
                     Player.Instance.Die();
                 } 
-                else if (col.gameObject.tag == "Dynomite")
+                else if (col.gameObject.tag == "Dynomite" && col.gameObject != gameObject)
                 {
                     // Untagging itself before sending stops the chained dynamite from triggering
                     // this one again inside its own overlap.

@@ -24,10 +24,9 @@ public class Fade : MonoBehaviour {
         {
             curAlpha = targetAlpha;
         }
-        if (curAlpha != targetAlpha)
+        if (curAlpha != targetAlpha && Event.current.type == EventType.Repaint)
         {
-            // OnGUI runs several times per frame, so the fade advances faster than speed alone
-            // suggests.
+            // OnGUI runs several times per frame, so the fade advances only on the one repaint.
             curAlpha = Mathf.Lerp(curAlpha, targetAlpha, Time.deltaTime * speed);
         }
         if (curAlpha > 0)

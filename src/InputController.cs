@@ -87,10 +87,6 @@ public class InputController : Singleton<InputController>
                 {
                     Manager.Instance.GameState = Manager.GameStates.MAIN_MENU;
                 }
-                else
-                {
-                    hasSpace = false;
-                }
             }
             else
             {

@@ -19,7 +19,7 @@ public class TeleportIn : MonoBehaviour
 			foreach(GameObject i in teleportIn.objects)
 			{
 				// Only objects named Box or Dynomite are teleported.
-				if (i.name == "Box" || i.name == "Dynomite")
+				if (i != null && (i.name == "Box" || i.name == "Dynomite"))
 				{
 				i.transform.position = teleportOut.gameObject.transform.position;
 				teleportIn.objects[teleportIn.objects.IndexOf(i)] = null;

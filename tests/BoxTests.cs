@@ -9,6 +9,8 @@ public class BoxTests : Frames
     {
         Player hero = Level();
         Box box = Actor<Box>("Box", 2, 1);
+        // A friction that does not divide the push speed of 2 still brings the box to rest.
+        box.friction = 0.3f;
         Input.SetAxis("Horizontal", 1);
         Run(30);
         Assert.Equal("Push", hero.GetComponentInChildren<tk2dSpriteAnimator>().clipName);
@@ -101,11 +103,14 @@ public class BoxTests : Frames
         Player hero = Level();
         Dynomite dynamite = Dynamite(1, null);
         dynamite.bang = Scenes.Object("Bang");
+        dynamite.bang.tag = "Bang";
         Run(1);
         dynamite.SetState(false);
         Assert.True(hero.gameObject.activeSelf);
         dynamite.SetState(true);
         Assert.False(hero.gameObject.activeSelf);
+        // Its own collider in the sphere sets off no second blast: the prefab and one copy.
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Bang").Length);
         Assert.Equal(Manager.GameStates.LEVEL_COMPLETE, Manager.Instance.GameState);
     }
 }

@@ -116,6 +116,9 @@ public class GameGUITests : Frames
         Input.SetButton("Jump", true);
         Run(1);
         Assert.Equal(43, Application.loadedLevel);
+        // The press that loaded the level, still held, is not a fresh one.
+        Run(3);
+        Assert.Equal(43, Application.loadedLevel);
         Input.SetButton("Jump", false);
         Run(3);
         Assert.Equal(43, Application.loadedLevel);

@@ -100,9 +100,10 @@ public class MechanismTests : Frames
     public void TeleporterMovesTheBoxNotTheHeroWhileTheExitIsEmpty()
     {
         Player hero = Level();
+        // Updated before its areas, the teleporter meets a destroyed object before the entry sweeps it.
+        GameObject teleport = Scenes.Object("Teleport");
         EmptyTrigger entry = Area("Entry", 8, 3);
         EmptyTrigger exit = Area("Exit", 12);
-        GameObject teleport = Scenes.Object("Teleport");
         teleport.AddComponent<AudioSource>();
         TeleportIn teleportIn = teleport.AddComponent<TeleportIn>();
         teleportIn.teleportIn = entry;
@@ -117,6 +118,14 @@ public class MechanismTests : Frames
         Box next = Actor<Box>("Box", 9, 1);
         Run(10);
         Assert.Equal(9, next.transform.position.x);
+
+        // Blown up while it waits, the box is not moved when the exit frees.
+        Object.Destroy(next.gameObject);
+        box.transform.position = new Vector3(14, 1, 0);
+        teleportIn.audio.Stop();
+        // A frame at 30 a second holds a physics step, which frees the exit.
+        Engine.Frame(1 / 30f);
+        Assert.False(teleportIn.audio.isPlaying);
     }
 
     [Fact]
