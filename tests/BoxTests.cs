@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 8, 9 and 10: boxes, dynamite and the laser.
+// Boxes, dynamite and the laser.
 public class BoxTests : Frames
 {
     [Fact]

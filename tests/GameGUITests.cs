@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 4 and 5: the in-game menus and the input, on the example's level scene.
+// The in-game menus and the input, on the example's level scene.
 public class GameGUITests : Frames
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 and 7: the hero, the camera and his death.
+// The hero, the camera and his death.
 public class HeroTests : Frames
 {
     static float Jump(Player hero, int heldFrames)

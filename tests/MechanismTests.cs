@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 to 15: switches and doors, the lift, the teleporter, moving platforms and the saw.
+// Switches and doors, the lift, the teleporter, moving platforms and the saw.
 public class MechanismTests : Frames
 {
     static EmptyTrigger Area(string name, float x, float width = 1)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 and 3: settings and level select, on the main menu scene.
+// Settings and level select, on the main menu scene.
 public class MenuTests : Frames
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 16: the screen helpers.
+// The screen helpers.
 public class ScreenTests : Frames
 {
     [Fact]
