@@ -41,10 +41,10 @@ public class Box : GameActor
             rigidbody.velocity = Vector3.down * gravity;
         }
 
-        GameObject temp = GetObject(Directions.DOWN);
-        colObject = temp;
+        GameObject below = GetObject(Directions.DOWN);
+        colObject = below;
         // Triggers count as empty space, except the player, which the box lands on and kills.
-        if (temp == null || (temp.collider.isTrigger && temp.tag != "Player"))
+        if (below == null || (below.collider.isTrigger && below.tag != "Player"))
         {
             if (!isFalling)
             {
@@ -68,7 +68,7 @@ public class Box : GameActor
         {            
             if (isFalling)
             {
-                if (temp.tag == "Player")
+                if (below.tag == "Player")
                 {
                     if (rigidbody.velocity.y < 0)
                     {
@@ -77,10 +77,10 @@ public class Box : GameActor
                         Player.Instance.Die();
                     }
                 }
-                Platform temp2 = temp.GetComponent<Platform>();
+                Platform platformCS = below.GetComponent<Platform>();
                 // On landing Y is frozen and X is freed so the box can be pushed.
                 rigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
-                if (temp2 == null)
+                if (platformCS == null)
                 {
                     // Within 0.5 always holds for some integer, so this always rounds to the
                     // nearest whole Y.
@@ -93,9 +93,9 @@ public class Box : GameActor
                 {
                     // Rests the box exactly on the platform top and registers it so it moves with
                     // the platform.
-                    transform.SetY(temp.transform.position.y + temp2.height / 2 + height / 2);
-                    temp2.AddObject(gameObject);
-                    platform = temp;
+                    transform.SetY(below.transform.position.y + platformCS.height / 2 + height / 2);
+                    platformCS.AddObject(gameObject);
+                    platform = below;
                 }
                 // The landing sound plays only after a drop of more than half a unit.
                 if (Mathf.Abs(transform.position.y - startFallingY) > 0.5f && Manager.IsSound)

@@ -16,9 +16,9 @@ public class Dynomite : Box
             // The sphere includes this object's own collider.
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, radius);
 
-            GameObject temp = (GameObject)Instantiate(bang);
-            temp.transform.position = transform.position;
-            temp.transform.SetZ(-2);
+            GameObject explosion = (GameObject)Instantiate(bang);
+            explosion.transform.position = transform.position;
+            explosion.transform.SetZ(-2);
 
             foreach (Collider col in hitColliders)
             {
@@ -35,8 +35,8 @@ public class Dynomite : Box
                 }
                 else
                 {
-                    GameActor temp2 = col.gameObject.GetComponent<GameActor>();
-                    if (temp2 != null && temp2.isExplosobility == true)
+                    GameActor actor = col.gameObject.GetComponent<GameActor>();
+                    if (actor != null && actor.isExplosobility == true)
                     {
                         Destroy(col.gameObject);
                     }

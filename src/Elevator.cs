@@ -38,8 +38,8 @@ public class Elevator : GameActor {
         // Only takes a new box when none is being carried and the guarded area is clear.
         if (transfer == null && emptyTrigger.IsEmpty)
         {
-            Box temp = other.gameObject.GetComponent<Box>();
-            if (temp != null)
+            Box box = other.gameObject.GetComponent<Box>();
+            if (box != null)
             {
                 transfer = other.gameObject;
                 // Centres the box on the lift so it rises straight.

@@ -33,14 +33,14 @@ public class Saw : GameActor
 		// Moves only while the player is within 2 units horizontally.
 		if(Mathf.Abs(diff) < 2.0f)
 		{
-			float w = speed * Mathf.Sign(diff) * Time.deltaTime;
+			float step = speed * Mathf.Sign(diff) * Time.deltaTime;
 			RaycastHit hit;
 			// Stays put when something lies within half a unit plus this frame's step in the
 			// direction of travel.
-			if(Physics.Raycast(transform.position, Vector3.right * Mathf.Sign(diff), out hit, 0.5f + Mathf.Abs(w)))
+			if(Physics.Raycast(transform.position, Vector3.right * Mathf.Sign(diff), out hit, 0.5f + Mathf.Abs(step)))
 				return;
 			
-			transform.Translate(new Vector3(w, 0, 0));
+			transform.Translate(new Vector3(step, 0, 0));
 		}
 		
 		// The limits are enforced every frame, even when the saw is not moving.
