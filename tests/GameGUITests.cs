@@ -110,18 +110,18 @@ public class GameGUITests : Frames
     public void JumpOnLevelCompleteLoadsTheNextLevelAndPastTheLastOneTheMenu()
     {
         Load(0);
-        Manager.Instance.LoadLevel(42);
+        Manager.Instance.LoadLevel(Manager.levelsCount);
         Run(3);
         Manager.Instance.GameState = Manager.GameStates.LEVEL_COMPLETE;
         Input.SetButton("Jump", true);
         Run(1);
-        Assert.Equal(43, Application.loadedLevel);
+        Assert.Equal(Manager.levelsCount + 1, Application.loadedLevel);
         // The press that loaded the level, still held, is not a fresh one.
         Run(3);
-        Assert.Equal(43, Application.loadedLevel);
+        Assert.Equal(Manager.levelsCount + 1, Application.loadedLevel);
         Input.SetButton("Jump", false);
         Run(3);
-        Assert.Equal(43, Application.loadedLevel);
+        Assert.Equal(Manager.levelsCount + 1, Application.loadedLevel);
         Press("Jump");
         Run(1);
         Assert.Equal(0, Application.loadedLevel);
